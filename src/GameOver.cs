@@ -239,6 +239,8 @@ public class GameOver : MonoBehaviour {
 		if (bestScore < hudScript.gameScore) {
 			textScore = hudScript.gameScore;
 	}
+		gamead ga=(gamead)GetComponent(typeof(gamead));
+		ga.SubmitScore(textScore);
 }
 
 	/// <summary>

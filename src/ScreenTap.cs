@@ -26,7 +26,7 @@ void getScreenTouch()
 	}
 	
 	if (Input.GetKeyDown(KeyCode.Escape)) { 
-		Application.LoadLevel("mainmenu");
+		Application.LoadLevel("new_mainmenu");
 	}
 }
 
