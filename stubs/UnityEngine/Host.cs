@@ -71,6 +71,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
+			// Scripts() wakes and starts every script before the frame's first callback.
 			Scripts();
 			Triggers();
 			foreach(MonoBehaviour mb in Scripts()) Call(mb, "Update", null);
