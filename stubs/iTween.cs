@@ -69,7 +69,6 @@ public class iTween : MonoBehaviour
 		begun = true;
 		if(kind == "moveadd")
 		{
-			from = Vector3.zero;
 			to = transform.rotation * (Vector3)args["amount"];
 		}
 		else if(kind == "moveto")
@@ -127,8 +126,8 @@ public class iTween : MonoBehaviour
 		else if(kind == "moveadd")
 		{
 			// Added step by step, so the object still moves with its parent.
-			transform.position += Vector3.Lerp(from, to, f) - moved;
-			moved = Vector3.Lerp(from, to, f);
+			transform.position += to * f - moved;
+			moved = to * f;
 		}
 		else if(kind == "rotateto") transform.rotation = new Quaternion { eulerAngles = Vector3.Lerp(from, to, f) };
 		else if(path == null) transform.position = Vector3.Lerp(from, to, f);
