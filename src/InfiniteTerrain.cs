@@ -32,13 +32,10 @@ private string getName()
 			
 			temp = hit.collider.name;
 			
+			if(hit.transform.GetComponent<InfiniteTerrainFlag>() == null)
+					hit.transform.gameObject.AddComponent<InfiniteTerrainFlag>();
 		}
 
-
-		// hit is read even if the raycast missed, so the player must be standing on a collider
-		// here.
-		if(hit.transform.GetComponent<InfiniteTerrainFlag>() == null)
-				hit.transform.gameObject.AddComponent<InfiniteTerrainFlag>();
 
 		return temp;
 
@@ -54,6 +51,8 @@ private string getName()
 
 		// Tiles are found by name, so each one needs a unique name such as "3::Floor".
 		GameObject Floor = GameObject.Find(getName());
+		if(Floor == null)
+			return;
 		InfiniteTerrainFlag Tflag = Floor.GetComponent<InfiniteTerrainFlag>();
 		
 

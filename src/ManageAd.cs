@@ -55,6 +55,11 @@ public class ManageAd : MonoBehaviour {
 	
 	public int GetNextAd()
 	{
+		// With no other ad to show, the one chosen last stays.
+		if(!AdList.Exists(ad => AdList.IndexOf(ad) != DisplayIndex && ad.bDisplay && ad.name != srcid))
+		{
+			return DisplayIndex;
+		}
 		while(true)
 		{
 			int rank = Random.Range(0,AdList.Count);
@@ -83,6 +88,10 @@ public class ManageAd : MonoBehaviour {
 	
 	public int GetDisplay()
 	{
+		if(!AdList.Exists(ad => ad.bDisplay))
+		{
+			return DisplayIndex;
+		}
 		while(true)
 		{
 			DisplayIndex = Random.Range(0,AdList.Count);

@@ -13,6 +13,8 @@ public float playerSpeed;
 
 private float maxSideSpeed = 1.0f;
 public float sideSpeed;
+// Sidesteps still running; only the last one to end stops the side move.
+private int sideMoveCount;
 
 [HideInInspector]
 public bool isAlive = true;
@@ -61,9 +63,11 @@ public IEnumerator MoveLeft() {
 	if(isAlive)
 	{
 		sideSpeed = -maxSideSpeed;
+		sideMoveCount++;
 		TurnSound.Play();
 		yield return new WaitForSeconds(sideMoveTimeInSecond);
-		sideSpeed = 0;
+		if(--sideMoveCount == 0)
+			sideSpeed = 0;
 	}
 }
 
@@ -71,9 +75,11 @@ public IEnumerator MoveRight() {
 	if(isAlive)
 	{
 		sideSpeed = maxSideSpeed;
+		sideMoveCount++;
 		TurnSound.Play();
 		yield return new WaitForSeconds(sideMoveTimeInSecond);
-		sideSpeed = 0;
+		if(--sideMoveCount == 0)
+			sideSpeed = 0;
 	}
 }
 

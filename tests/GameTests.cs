@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -87,9 +88,17 @@ public class GameTests : IDisposable
 		return output.ToString().Split('\n').Where(line => line.StartsWith("Java ")).Select(line => line.Substring(line.LastIndexOf('.') + 1).Trim()).ToArray();
 	}
 
-	// Starts the ad server stand-in on a free port of this machine and points the proxy at it.
-	void AdServer(string root = "")
+	// Starts the ad server stand-in on a free port of this machine, serving its own folder or the given ad.xml,
+	// and points the proxy at it.
+	void AdServer(string xml = null)
 	{
+		string root = "";
+		if(xml != null)
+		{
+			root = Directory.CreateTempSubdirectory().FullName;
+			Directory.CreateDirectory(Path.Combine(root, "gamead.allavel.example/web_ad"));
+			File.WriteAllText(Path.Combine(root, "gamead.allavel.example/web_ad/ad.xml"), xml);
+		}
 		string script = Path.Combine(AppContext.BaseDirectory, "../../../../stubs/adserver/adserver.py");
 		server = Process.Start(new ProcessStartInfo("python3", script + " 0 " + root) { RedirectStandardOutput = true, RedirectStandardError = true });
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + server.StandardOutput.ReadLine().Split(':')[1]);
@@ -168,6 +177,10 @@ public class GameTests : IDisposable
 		z = player.position.z;
 		Run("tap 800 300", "wait 1");
 		Assert.InRange(z - player.position.z, 2.5, 3.5);
+		// Off the tiles' edge, 25 units to the side, the run goes on.
+		for(int i = 0; i < 10; i++) Run("tap 100 300", "wait 0.4");
+		Assert.True(player.position.z > 25);
+		Assert.DoesNotContain("Exception", output.ToString());
 	}
 
 	[Fact]
@@ -345,15 +358,24 @@ public class GameTests : IDisposable
 	[Fact]
 	public void AGlobalDisplayOfFalseStopsTheBanners()
 	{
-		string root = Directory.CreateTempSubdirectory().FullName;
-		Directory.CreateDirectory(Path.Combine(root, "gamead.allavel.example/web_ad"));
-		File.WriteAllText(Path.Combine(root, "gamead.allavel.example/web_ad/ad.xml"), "<allavel><adurl></adurl><display>false</display></allavel>");
-		AdServer(root);
+		AdServer("<allavel><adurl></adurl><display>false</display></allavel>");
 		Host.Load("new_mainmenu");
 		Run("wait 1");
 		Texture2D shown = Banner.mainTexture;
 		Run("wait 30");
 		Assert.Same(shown, Banner.mainTexture);
+	}
+
+	[Fact]
+	public async Task WithOneAdLeftByTheServerTheBannerKeepsIt()
+	{
+		string[] hidden = { "bomb_expert", "unblock_car", "tomb_jewels", "all", "light_up", "3d_bowling", "darts_man", "bmx_monkey" };
+		AdServer("<allavel><adurl></adurl><display>true</display>" + string.Concat(hidden.Select(name => "<gamead><name>" + name + "</name><display>false</display></gamead>")) + "</allavel>");
+		Host.Load("new_mainmenu");
+		// Picking the next ad must not hang the frame when no other ad is left.
+		Task run = Task.Run(() => Run("wait 50"));
+		Assert.Same(run, await Task.WhenAny(run, Task.Delay(TimeSpan.FromSeconds(30))));
+		Assert.Equal("built-in ad 2", Banner.mainTexture.name);
 	}
 
 	[Fact]
