@@ -15,10 +15,10 @@ public class MenuBut : MonoBehaviour {
 	void Update () {
 		if(Input.GetMouseButtonDown(0))
 		{
-			Camera cc = (Camera)GameObject.Find("UiCamera").GetComponent(typeof(Camera));
-			if(cc != null)
+			Camera uiCamera = (Camera)GameObject.Find("UiCamera").GetComponent(typeof(Camera));
+			if(uiCamera != null)
 			{
-				Ray ray = cc.ScreenPointToRay(Input.mousePosition);			
+				Ray ray = uiCamera.ScreenPointToRay(Input.mousePosition);			
 				Physics.Raycast(ray, out hitt, Mathf.Infinity, 1 << 8);
 				if(null != hitt.transform && hitt.transform.gameObject == this.gameObject)
 				{
@@ -27,25 +27,25 @@ public class MenuBut : MonoBehaviour {
 					GameObject ButtonSound = GameObject.Find("ButtonSound");
 					ButtonSound.audio.Play();
 
-					exSprite temp3 = (exSprite)this.GetComponent(typeof(exSprite));
+					exSprite sprite = (exSprite)this.GetComponent(typeof(exSprite));
 					if(downName.Length>0)
 					{
-						int isp = temp3.atlas.GetIndexByName(downName);
-						if(isp != temp3.index)
+						int isp = sprite.atlas.GetIndexByName(downName);
+						if(isp != sprite.index)
 						{
-							temp3.SetSprite(temp3.atlas,isp);
+							sprite.SetSprite(sprite.atlas,isp);
 						}
 					}				
 				}
 				else
 				{
-					exSprite temp3 = (exSprite)this.GetComponent(typeof(exSprite));
+					exSprite sprite = (exSprite)this.GetComponent(typeof(exSprite));
 					if(upName.Length>0)
 					{
-						int isp = temp3.atlas.GetIndexByName(upName);
-						if(isp != temp3.index)
+						int isp = sprite.atlas.GetIndexByName(upName);
+						if(isp != sprite.index)
 						{
-							temp3.SetSprite(temp3.atlas,isp);
+							sprite.SetSprite(sprite.atlas,isp);
 						}
 					}
 				}				
@@ -54,20 +54,20 @@ public class MenuBut : MonoBehaviour {
 		}
 		else if(Input.GetMouseButtonUp(0))
 		{
-			Camera cc = (Camera)GameObject.Find("UiCamera").GetComponent(typeof(Camera));
-			if(cc != null)
+			Camera uiCamera = (Camera)GameObject.Find("UiCamera").GetComponent(typeof(Camera));
+			if(uiCamera != null)
 			{
-				Ray ray = cc.ScreenPointToRay(Input.mousePosition);			
+				Ray ray = uiCamera.ScreenPointToRay(Input.mousePosition);			
 				Physics.Raycast(ray, out hitt, Mathf.Infinity, 1 << 8);
 				if(null != hitt.transform && hitt.transform.gameObject == this.gameObject)
 				{
-					exSprite temp3 = (exSprite)this.GetComponent(typeof(exSprite));
+					exSprite sprite = (exSprite)this.GetComponent(typeof(exSprite));
 					if(upName.Length>0)
 					{
-						int isp = temp3.atlas.GetIndexByName(upName);
-						if(isp != temp3.index)
+						int isp = sprite.atlas.GetIndexByName(upName);
+						if(isp != sprite.index)
 						{
-							temp3.SetSprite(temp3.atlas,isp);
+							sprite.SetSprite(sprite.atlas,isp);
 						}
 					}
 					
@@ -78,8 +78,8 @@ public class MenuBut : MonoBehaviour {
 
 					if(hitt.transform.gameObject.name.IndexOf("MoreBut")>=0)
 					{	
-						gamead cc1 = (gamead)GameObject.Find("UiCamera").GetComponent(typeof(gamead));
-						cc1.CallMoreActivity();
+						gamead gameAd = (gamead)GameObject.Find("UiCamera").GetComponent(typeof(gamead));
+						gameAd.CallMoreActivity();
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("PlayBut")>=0)
 					{	
@@ -91,9 +91,8 @@ public class MenuBut : MonoBehaviour {
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("MenuBut")>=0 && hitt.transform.gameObject.name.IndexOf("PauseMenuBut")<0)
 					{
-						GameObject temp1 = GameObject.Find("UiCamera");
-						GameOver temp2 = (GameOver)temp1.GetComponent(typeof(GameOver));
-						temp2.dealovermenu();
+						GameOver gameOver = (GameOver)GameObject.Find("UiCamera").GetComponent(typeof(GameOver));
+						gameOver.dealovermenu();
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("copyright")>=0)
 					{					
@@ -101,37 +100,33 @@ public class MenuBut : MonoBehaviour {
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("PauseBut")>=0)
 					{
-						GameObject temp1 = GameObject.Find("UiCamera");
-						GameOver temp2 = (GameOver)temp1.GetComponent(typeof(GameOver));
-						temp2.dealpause();
+						GameOver gameOver = (GameOver)GameObject.Find("UiCamera").GetComponent(typeof(GameOver));
+						gameOver.dealpause();
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("ResumeBut")>=0)
 					{
-						GameObject temp1 = GameObject.Find("UiCamera");
-						GameOver temp2 = (GameOver)temp1.GetComponent(typeof(GameOver));
-						temp2.dealresume();
+						GameOver gameOver = (GameOver)GameObject.Find("UiCamera").GetComponent(typeof(GameOver));
+						gameOver.dealresume();
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("PauseMenuBut")>=0)
 					{
-						GameObject temp1 = GameObject.Find("UiCamera");
-						GameOver temp2 = (GameOver)temp1.GetComponent(typeof(GameOver));
-						temp2.dealmenu();
+						GameOver gameOver = (GameOver)GameObject.Find("UiCamera").GetComponent(typeof(GameOver));
+						gameOver.dealmenu();
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("SubmitBut")>=0)
 					{
-						GameObject temp1 = GameObject.Find("UiCamera");
-						GameOver temp2 = (GameOver)temp1.GetComponent(typeof(GameOver));
-						temp2.SubmitDis();
+						GameOver gameOver = (GameOver)GameObject.Find("UiCamera").GetComponent(typeof(GameOver));
+						gameOver.SubmitDis();
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("LeaderBut")>=0)
 					{	
-						gamead cc1 = (gamead)GameObject.Find("UiCamera").GetComponent(typeof(gamead));
-						cc1.DisplayLeader();
+						gamead gameAd = (gamead)GameObject.Find("UiCamera").GetComponent(typeof(gamead));
+						gameAd.DisplayLeader();
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("ShareBut")>=0)
 					{	
-						gamead cc1 = (gamead)GameObject.Find("UiCamera").GetComponent(typeof(gamead));
-						cc1.CallShareApp();
+						gamead gameAd = (gamead)GameObject.Find("UiCamera").GetComponent(typeof(gamead));
+						gameAd.CallShareApp();
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("NoRateBut")>=0)
 					{
@@ -139,20 +134,19 @@ public class MenuBut : MonoBehaviour {
 					}
 					else if(hitt.transform.gameObject.name.IndexOf("YesRateBut")>=0)
 					{
-						GameObject temp1 = GameObject.Find("UiCamera");
-						GameOver temp2 = (GameOver)temp1.GetComponent(typeof(GameOver));
-						temp2.DealYesRate();
+						GameOver gameOver = (GameOver)GameObject.Find("UiCamera").GetComponent(typeof(GameOver));
+						gameOver.DealYesRate();
 					}
 				}
 				else
 				{
-					exSprite temp3 = (exSprite)this.GetComponent(typeof(exSprite));
+					exSprite sprite = (exSprite)this.GetComponent(typeof(exSprite));
 					if(upName.Length>0)
 					{
-						int isp = temp3.atlas.GetIndexByName(upName);
-						if(isp != temp3.index)
+						int isp = sprite.atlas.GetIndexByName(upName);
+						if(isp != sprite.index)
 						{
-							temp3.SetSprite(temp3.atlas,isp);
+							sprite.SetSprite(sprite.atlas,isp);
 						}
 					}
 				}				
