@@ -13,7 +13,7 @@ public class StartGameMenu : MonoBehaviour {
 		GameObject GoAd = GameObject.Find("GooglePlayAd");
 		if(GoAd == null)
 		{
-			GoAd = (GameObject)Instantiate(AdObj) as GameObject;
+			GoAd = (GameObject)Instantiate(AdObj);
 			GoAd.transform.name = "GooglePlayAd";
 			DontDestroyOnLoad(GoAd);
 		}
@@ -24,33 +24,30 @@ public class StartGameMenu : MonoBehaviour {
 	void Start () {
 		Time.timeScale = 1;
 		AudioListener.pause = false;
-		Vector3 tempv = camera.WorldToScreenPoint(Leaderobject.transform.position);
-		Vector3 tempv2 = new Vector3(Screen.width - 45*(Screen.height/600.0f),tempv.y,tempv.z);
-		Vector3 tempv3 = camera.ScreenToWorldPoint(tempv2);
-		Leaderobject.transform.position = tempv3;
+		Vector3 screenPos = camera.WorldToScreenPoint(Leaderobject.transform.position);
+		Vector3 edgePos = new Vector3(Screen.width - 45*(Screen.height/600.0f),screenPos.y,screenPos.z);
+		Leaderobject.transform.position = camera.ScreenToWorldPoint(edgePos);
 		
-		tempv = camera.WorldToScreenPoint(Shareobject.transform.position);
-		tempv2 = new Vector3(Screen.width - 45*(Screen.height/600.0f),tempv.y,tempv.z);
-		tempv3 =	camera.ScreenToWorldPoint(tempv2);
-		Shareobject.transform.position = tempv3;
+		screenPos = camera.WorldToScreenPoint(Shareobject.transform.position);
+		edgePos = new Vector3(Screen.width - 45*(Screen.height/600.0f),screenPos.y,screenPos.z);
+		Shareobject.transform.position = camera.ScreenToWorldPoint(edgePos);
 		
-		tempv = camera.WorldToScreenPoint(MoreObject.transform.position);
-		tempv2 = new Vector3(Screen.width - 45*(Screen.height/600.0f),tempv.y,tempv.z);
-		tempv3 =	camera.ScreenToWorldPoint(tempv2);
-		MoreObject.transform.position = tempv3;
+		screenPos = camera.WorldToScreenPoint(MoreObject.transform.position);
+		edgePos = new Vector3(Screen.width - 45*(Screen.height/600.0f),screenPos.y,screenPos.z);
+		MoreObject.transform.position = camera.ScreenToWorldPoint(edgePos);
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKeyDown(KeyCode.Escape)) { 
-			gamead cc1 = (gamead)GetComponent(typeof(gamead));
-			cc1.CallAdSplash();
+			gamead gameAd = (gamead)GetComponent(typeof(gamead));
+			gameAd.CallAdSplash();
 		}
 		
 		GameObject ButtonSound = GameObject.Find("ButtonSound");
 		if(ButtonSound == null)
 		{
-			ButtonSound = (GameObject)Instantiate(ButObject) as GameObject;
+			ButtonSound = (GameObject)Instantiate(ButObject);
 			ButtonSound.transform.name = "ButtonSound";
 			DontDestroyOnLoad(ButtonSound);
 		}
