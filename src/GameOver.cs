@@ -47,12 +47,11 @@ public class GameOver : MonoBehaviour {
 		PauseObj.SetActive(false);
 		RateObj.SetActive(false);
 
-		Vector3 org=camera.WorldToScreenPoint(PauseButObj.transform.position);
+		Vector3 screenPos=camera.WorldToScreenPoint(PauseButObj.transform.position);
 		// The pause button sits 45 units from the right edge at a 600-pixel screen height, scaled
 		// with height; at 1200 pixels high it is 90 pixels in.
-		Vector3 tox=new Vector3(Screen.width-45.0f*(Screen.height/600.0f),org.y,org.z);
-		Vector3 sbut=camera.ScreenToWorldPoint(tox);
-		PauseButObj.transform.position=sbut;
+		Vector3 edgePos=new Vector3(Screen.width-45.0f*(Screen.height/600.0f),screenPos.y,screenPos.z);
+		PauseButObj.transform.position=camera.ScreenToWorldPoint(edgePos);
 
 		// bRate is 1 once the player has chosen to rate, which stops further prompts.
 		bRate=PlayerPrefs.GetInt("ZombieFrestRate",0);
@@ -233,8 +232,7 @@ public class GameOver : MonoBehaviour {
 	{
 
 
-		int textScore = 0;
-		textScore = Mathf.FloorToInt (bestScore);
+		int textScore = Mathf.FloorToInt (bestScore);
 		
 		if (bestScore < hudScript.gameScore) {
 			textScore = hudScript.gameScore;
