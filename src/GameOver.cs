@@ -195,7 +195,7 @@ public class GameOver : MonoBehaviour {
 		{
 			Debug.Log("Goto zhen="+tscore);
 			GoodTxt.text=(tscore*100)+"";
-			mh.StartAnimal(hudScript.gameScore);
+			mh.StartAnimation(hudScript.gameScore);
 		}
 
 

@@ -14,7 +14,7 @@ public class MeterHints : MonoBehaviour {
 		return (displaydis/100);
 	}
 	
-	public void StartAnimal(int dis)
+	public void StartAnimation(int dis)
 	{
 		displaydis = dis;
 		
