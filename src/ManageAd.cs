@@ -19,7 +19,7 @@ public class ManageAd : MonoBehaviour {
 	private string[] DestArray = new string[] { "bomb_expert","feed_me","unblock_car","tomb_jewels","all","light_up",
 		"3d_bowling","darts_man","bmx_monkey"};
 	public Texture2D[] LocalTex = new Texture2D[9];
-	private string LoaclDestUrl = "http://www.allavel.example/unity/from_gamead.php?";
+	private string LocalDestUrl = "http://www.allavel.example/unity/from_gamead.php?";
 	public List<AdData> AdList = new List<AdData>();
 	public string xmlstr = string.Empty;
 	public bool globladis = true;
@@ -33,7 +33,7 @@ public class ManageAd : MonoBehaviour {
 			AdData ad = new AdData();
 			ad.name = DestArray[i];
 			ad.picurl = string.Empty;
-			ad.adurl = LoaclDestUrl+"srcid="+srcid+"&destid="+ad.name;
+			ad.adurl = LocalDestUrl+"srcid="+srcid+"&destid="+ad.name;
 			ad.localtex = LocalTex[i];
 			ad.adtex = null;
 			ad.bDisplay = true;
@@ -104,8 +104,7 @@ public class ManageAd : MonoBehaviour {
 	
 	AdData FindAd(string name)
 	{
-		int i=0;
-		for(i=0;i<AdList.Count;++i)
+		for(int i=0;i<AdList.Count;++i)
 		{
 			if(AdList[i].name == name )
 			{
@@ -117,9 +116,7 @@ public class ManageAd : MonoBehaviour {
 	
 	IEnumerator ParseXml()
 	{
-		WWW www = null;
-		
-		www = new WWW("http://gamead.allavel.example/web_ad/ad.xml");
+		WWW www = new WWW("http://gamead.allavel.example/web_ad/ad.xml");
 		
 		// wait until the download is done
 		yield return www;
@@ -155,10 +152,10 @@ public class ManageAd : MonoBehaviour {
 				
 				pos1 = xmlstr.IndexOf("<display>",posstart);
 				pos2 = xmlstr.IndexOf("</display>",posstart);
-				string tempgl = xmlstr.Substring(pos1+"<display>".Length , pos2-pos1-"<display>".Length);
-				tempgl = tempgl.Trim();
+				string globalDisplay = xmlstr.Substring(pos1+"<display>".Length , pos2-pos1-"<display>".Length);
+				globalDisplay = globalDisplay.Trim();
 				
-				if(tempgl.IndexOf("false")>=0)
+				if(globalDisplay.IndexOf("false")>=0)
 				{
 					globladis = false;
 					yield return null;
