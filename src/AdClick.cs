@@ -13,10 +13,10 @@ public class AdClick : MonoBehaviour
 	
 	void Start () 
 	{
-		GameObject MnO=GameObject.Find("ManageAd");
-		if(MnO!=null)
+		GameObject ManAd=GameObject.Find("ManageAd");
+		if(ManAd!=null)
 		{
-			mad=(ManageAd)MnO.GetComponent(typeof(ManageAd));
+			mad=(ManageAd)ManAd.GetComponent(typeof(ManageAd));
 			if(mad.globladis)
 			{
 				if(mad.AdList.Count>0)
@@ -74,9 +74,8 @@ public class AdClick : MonoBehaviour
 		{
 			if(mad.AdList[index].adtex==null)
 			{
-				WWW www = null;
 				Debug.Log("Begin Download"+mad.AdList[index].name);
-				www= new WWW(mad.AdList[index].picurl);
+				WWW www= new WWW(mad.AdList[index].picurl);
 				yield return www;
         
 				// On a failed download adtex stays null, so Update keeps the current banner and
@@ -115,10 +114,10 @@ public class AdClick : MonoBehaviour
 	{
 		if(mad==null)
 		{
-			GameObject MnO=GameObject.Find("ManageAd");
-			if(MnO!=null)
+			GameObject ManAd=GameObject.Find("ManageAd");
+			if(ManAd!=null)
 			{
-				InitAd(MnO);
+				InitAd(ManAd);
 			}
 		}
 		if(mad==null) return;
