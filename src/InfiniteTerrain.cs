@@ -12,7 +12,7 @@ private int lastRemoved = 0;
 
 //** fixed Z size of terrain 
 private float terrainWidthSize = 50.0f;
-private float terrainLenghtSize = 50.0f;
+private float terrainLengthSize = 50.0f;
 
 
 private int removeCount = 5;
@@ -26,18 +26,18 @@ private int removeEach = 15;
 private string getName()
 	{
 		RaycastHit hit;
-		string temp = string.Empty;
+		string colliderName = string.Empty;
 		if(Physics.Raycast(Player.position, -Vector3.up, out hit, 2))
 		{
 			
-			temp = hit.collider.name;
+			colliderName = hit.collider.name;
 			
 			if(hit.transform.GetComponent<InfiniteTerrainFlag>() == null)
 					hit.transform.gameObject.AddComponent<InfiniteTerrainFlag>();
 		}
 
 
-		return temp;
+		return colliderName;
 
 		
 		
@@ -53,22 +53,22 @@ private string getName()
 		GameObject Floor = GameObject.Find(getName());
 		if(Floor == null)
 			return;
-		InfiniteTerrainFlag Tflag = Floor.GetComponent<InfiniteTerrainFlag>();
+		InfiniteTerrainFlag floorFlag = Floor.GetComponent<InfiniteTerrainFlag>();
 		
 
 		// Each tile adds only one tile ahead of it, 50 units further along x.
-		if(Tflag.addSomeoneToFront == false )
+		if(floorFlag.addSomeoneToFront == false )
 		{
 			
 			count++;
 			int randomTerrain = Random.Range(0,Terrains.Length);
 			
-			Transform t1 = (Transform) Instantiate(Terrains[randomTerrain], new Vector3(Floor.transform.position.x +terrainLenghtSize, Floor.transform.position.y, Floor.transform.position.z), Terrains[randomTerrain].rotation);
-			t1.gameObject.AddComponent<InfiniteTerrainFlag>();
-			t1.GetComponent<InfiniteTerrainFlag>().addedBySomeoneFromBehind = true;
-			t1.name = count.ToString() + "::Floor";
+			Transform newFloor = (Transform) Instantiate(Terrains[randomTerrain], new Vector3(Floor.transform.position.x +terrainLengthSize, Floor.transform.position.y, Floor.transform.position.z), Terrains[randomTerrain].rotation);
+			newFloor.gameObject.AddComponent<InfiniteTerrainFlag>();
+			newFloor.GetComponent<InfiniteTerrainFlag>().addedBySomeoneFromBehind = true;
+			newFloor.name = count.ToString() + "::Floor";
 
-			Tflag.addSomeoneToFront = true;
+			floorFlag.addSomeoneToFront = true;
 		}
 		
 		
