@@ -24,7 +24,7 @@ public class ButFollowCm : MonoBehaviour {
 		}
 		if(MainCm!=null)
 		{
-			this.transform.position=new Vector3(MainCm.transform.position.x,MainCm.transform.position.y,MainCm.transform.position.z);
+			this.transform.position=MainCm.transform.position;
 		}
 	}
 }
