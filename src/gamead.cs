@@ -20,8 +20,7 @@ public class gamead : MonoBehaviour
 	{
 		if(pm == null)
 		{
-			GameObject o;
-			o = GameObject.Find ("GooglePlayAd");
+			GameObject o = GameObject.Find ("GooglePlayAd");
 			if(o) 
 			{
 				pm = (PlayMy) o.GetComponent(typeof(PlayMy));
