@@ -1,4 +1,4 @@
-// One short test a job, driving the scenes that example/ builds with its own commands. The engine's state is
+// The tests drive the scenes that example/ builds, with its own commands. The engine's state is
 // shared, so the tests run one at a time (one class), each from a reset.
 using System;
 using System.Diagnostics;
